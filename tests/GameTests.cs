@@ -20,6 +20,11 @@ public class GameTests {
 		foreach (string command in commands) Game.Run(command);
 	}
 
+	/// <summary>Shoots wolf_0, then wolf_1 that the first kill releases: the target count of 2.</summary>
+	static void ShootTheTargetCount() {
+		Play("aim wolf_0", "tap fire", "aim wolf_1", "tap fire");
+	}
+
 	static stats Stats => GameObject.Find("stats").GetComponent<stats>();
 	static float Accel(int wolf) => Stats.wolves[wolf].GetComponent<wolf_controller>().accel;
 	static Gun Gun => GameObject.Find("Player").GetComponent<Gun>();
@@ -131,7 +136,9 @@ public class GameTests {
 	[Fact]
 	public void ShootingTheTargetCountDownWinsAndMapLoadsTheNextLevel() {
 		Start(0);
-		Play("tap play", "tap level_1", "aim wolf_0", "tap fire", "aim wolf_1", "tap fire", "wait 5.5");
+		Play("tap play", "tap level_1");
+		ShootTheTargetCount();
+		Play("wait 5.5");
 		Assert.Null(GameObject.Find("level_up"));
 		Play("wait 1");
 		Assert.NotNull(GameObject.Find("level_up"));
@@ -141,26 +148,24 @@ public class GameTests {
 		Assert.Equal(2, Application.loadedLevel);
 	}
 
-	[Fact]
-	public void LevelCompAdvancesOnlyFromTheLevelJustOpened() {
-		Start(2);
-		PlayerPrefs.SetInt("level_comp", 2);
-		Play("aim wolf_0", "tap fire", "aim wolf_1", "tap fire", "wait 7");
-		Assert.Equal(2, PlayerPrefs.GetInt("level_comp"));
-		Play("tap menu");
-		Assert.Equal(0, Application.loadedLevel);
-		Start(5);
-		PlayerPrefs.SetInt("level_comp", 6);
-		Play("aim wolf_0", "tap fire", "aim wolf_1", "tap fire", "wait 7");
-		Assert.Equal(7, PlayerPrefs.GetInt("level_comp"));
-		Play("tap map");
+	[Theory]
+	[InlineData(2, 2, 2, "menu")]
+	[InlineData(5, 6, 7, "map")]
+	public void LevelCompAdvancesOnlyFromTheLevelJustOpened(int level, int saved, int expected, string button) {
+		Start(level);
+		PlayerPrefs.SetInt("level_comp", saved);
+		ShootTheTargetCount();
+		Play("wait 7");
+		Assert.Equal(expected, PlayerPrefs.GetInt("level_comp"));
+		Play("tap " + button);
 		Assert.Equal(0, Application.loadedLevel);
 	}
 
 	[Fact]
 	public void TheWinWaitStallsWhilePaused() {
 		Start(1);
-		Play("aim wolf_0", "tap fire", "aim wolf_1", "tap fire", "key escape", "wait 10");
+		ShootTheTargetCount();
+		Play("key escape", "wait 10");
 		Assert.Null(GameObject.Find("level_up"));
 		Play("tap resume", "wait 7");
 		Assert.NotNull(GameObject.Find("level_up"));
