@@ -25,12 +25,13 @@ public class btn_control : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Static, so all button instances share one toggle state and it carries across scene loads.
+	/// Static, so all button instances share one toggle state. Awake sets it from the saved "sound".
 	/// </summary>
 	static bool isSound = true;
 
 	void Awake() {
 		// Saved "sound" is 0 for on and 1 for muted, as written by the toggle in perform.
+		isSound = PlayerPrefs.GetInt("sound") == 0;
 		if(PlayerPrefs.GetInt("sound") == 0 && no == 1){
 			AudioListener.volume = 1;
 		}else if(gameObject.name == "sound"){
@@ -217,9 +218,10 @@ public class btn_control : MonoBehaviour {
 				AdmobAds.ShowInterstitial();
 
 				GunHanddle weapon = GameObject.Find("Player").GetComponentInChildren<GunHanddle>();
-				// Pausing drops out of scope view.
+				// Pausing drops out of scope view, and the zoom button's i goes back to out.
 				if(weapon.CurrentGun.Zooming == true){
 					weapon.CurrentGun.Zooming = false;
+					GameObject.Find("zoom").GetComponent<btn_control>().i = 0;
 				}
             }
         }

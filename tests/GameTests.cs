@@ -51,6 +51,12 @@ public class GameTests {
 		Assert.Equal(1, AudioListener.volume);
 		Assert.Equal(0, PlayerPrefs.GetInt("sound"));
 		Assert.Equal("sound_normal", GameObject.Find("sound").guiTexture.texture.name);
+		// A restart with the saved setting muted: the first press unmutes.
+		PlayerPrefs.SetInt("sound", 1);
+		Game.Start(0);
+		Play("tap sound", "wait 0.1");
+		Assert.Equal(1, AudioListener.volume);
+		Assert.Equal(0, PlayerPrefs.GetInt("sound"));
 	}
 
 	[Fact]
@@ -117,6 +123,10 @@ public class GameTests {
 		Play("tap resume");
 		Assert.Equal(1, Time.timeScale);
 		Assert.Null(GameObject.Find("pause_menu"));
+		output.GetStringBuilder().Clear();
+		Play("tap zoom");
+		Assert.True(Gun.Zooming);
+		Assert.Contains("sound zoom_in", output.ToString());
 		Play("key escape");
 		Assert.Equal(0, Time.timeScale);
 		Play("tap retry");
