@@ -76,11 +76,11 @@ public class others_controls : MonoBehaviour {
 		float x = (wolf.transform.position.x - transform.position.x) * (wolf.transform.position.x - transform.position.x);
 		float y = (wolf.transform.position.y - transform.position.y) * (wolf.transform.position.y - transform.position.y);
 		float z = (wolf.transform.position.z - transform.position.z) * (wolf.transform.position.z - transform.position.z);
-		float ans = Mathf.Sqrt (x+y+z);
+		float distance = Mathf.Sqrt (x+y+z);
 
 		// isThreat latches so the alert and its coroutine start once, even while the wolf stays in
 		// range.
-		if (ans < 40 &&  !isThreat) {
+		if (distance < 40 &&  !isThreat) {
 			alerted();
 			isThreat = true;
 		}

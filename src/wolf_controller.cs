@@ -52,20 +52,20 @@ public class wolf_controller : MonoBehaviour {
 
 	private void Update()
 	{
-		float x = (waypoints[0].transform.position.x - transform.position.x) * (waypoints[0].transform.position.x - transform.position.x);
-		float y = (waypoints[0].transform.position.y - transform.position.y) * (waypoints[0].transform.position.y - transform.position.y);
-		float z = (waypoints[0].transform.position.z - transform.position.z) * (waypoints[0].transform.position.z - transform.position.z);
-		float ans = Mathf.Sqrt (x+y+z);
+		float x = (waypoints[0].position.x - transform.position.x) * (waypoints[0].position.x - transform.position.x);
+		float y = (waypoints[0].position.y - transform.position.y) * (waypoints[0].position.y - transform.position.y);
+		float z = (waypoints[0].position.z - transform.position.z) * (waypoints[0].position.z - transform.position.z);
+		float distance = Mathf.Sqrt (x+y+z);
 
 		// Each threshold fires once. At 35 units the prey is alerted, and at 10 the wolf switches
 		// to runBite.
-		if (ans < 10f &&  !isAttacked) {
+		if (distance < 10f &&  !isAttacked) {
 			gameObject.animation.CrossFade("runBite");
 			gameObject.animation["runBite"].speed = 1f;
 			isAttacked = true;
 		}
 
-		if (ans < 35f &&  !isAlerted) {
+		if (distance < 35f &&  !isAlerted) {
 			waypoints[0].gameObject.SendMessage("alerted");
 			isAlerted = true;
 			// Instantiated objects get the "(Clone)" suffix, so this keeps one beat object across
@@ -108,13 +108,11 @@ public class wolf_controller : MonoBehaviour {
 			waypoints[0].gameObject.SendMessage ("reset");
 			waypoints[0].gameObject.collider.enabled = false;
 			GameObject.Find ("stats").SendMessage ("CheckGameStatus",2);
-			Rigidbody wlf = waypoints[0].gameObject.GetComponent<Rigidbody>();
 			gameObject.collider.enabled = false;
-			Rigidbody rb = gameObject.GetComponent<Rigidbody>();
 			// With both rigidbodies gone and colliders off, this collision cannot fire again for
 			// the pair.
-			Destroy(rb);
-			Destroy(wlf);
+			Destroy(gameObject.GetComponent<Rigidbody>());
+			Destroy(waypoints[0].gameObject.GetComponent<Rigidbody>());
 			StartCoroutine("idle"); 
 
 			// accel is zeroed now and again after 1 s in idle. Speed then decays by inertia each
