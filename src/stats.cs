@@ -21,15 +21,15 @@ public class stats : MonoBehaviour {
 		// frozen. nextWolf releases them later.
 		if(Application.loadedLevel > 0 && Application.loadedLevel < 4){
 			for(int i=1; i < wolves.Length; i++){
-				wolves[i].gameObject.SendMessage("reset");
+				wolves[i].SendMessage("reset");
 			}
 		}else if(Application.loadedLevel == 4){
 			for(int i=2; i < wolves.Length; i++){
-				wolves[i].gameObject.SendMessage("reset");
+				wolves[i].SendMessage("reset");
 			}
 		}else if(Application.loadedLevel == 5){
 			for(int i=3; i < wolves.Length; i++){
-				wolves[i].gameObject.SendMessage("reset");
+				wolves[i].SendMessage("reset");
 			}
 		}
 		if(GameObject.FindWithTag("target")){
@@ -45,11 +45,11 @@ public class stats : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// x is 1 for a win (menu 2, unlock) and 2 for a loss (menu 3). The ad is requested first, so
-	/// the 6 s wait gives it time to load.
+	/// status is 1 for a win (menu 2, unlock) and 2 for a loss (menu 3). The ad is requested
+	/// first, so the 6 s wait gives it time to load.
 	/// </summary>
-	IEnumerator Level_Status(int x){
-		if (x == 1) {
+	IEnumerator Level_Status(int status){
+		if (status == 1) {
 
 			if(Application.loadedLevel > 0){
 				AdmobAds.RequestInterstitial ();
@@ -76,7 +76,7 @@ public class stats : MonoBehaviour {
 			if(gunH.CurrentGun.Zooming){
 				gunH.CurrentGun.Zooming = false;
 			}
-		} else if (x == 2) {
+		} else if (status == 2) {
 			if(Application.loadedLevel > 0){
 				AdmobAds.RequestInterstitial ();
 			}
@@ -125,8 +125,8 @@ public class stats : MonoBehaviour {
 		}
 	}
 
-	public void target(int x){
-		temp = temp - x;
+	public void target(int hits){
+		temp = temp - hits;
 		Targettxt.text = temp.ToString();
 	}
 
@@ -150,8 +150,8 @@ public class stats : MonoBehaviour {
 		}
 	}
 
-	public void CheckGameStatus(int x){
-		StartCoroutine(Level_Status(x));
+	public void CheckGameStatus(int status){
+		StartCoroutine(Level_Status(status));
 	}
 
 }
