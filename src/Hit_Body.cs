@@ -10,7 +10,7 @@ public class Hit_Body : AS_BulletHiter {
 			RootObject.GetComponent<Status>().ApplyDamage(100, bullet.transform.forward * Random.Range(50,150), Random.Range(0,2));
 			GameObject.Find("stats").SendMessage("target", 1);
             GameObject.Find("stats").SendMessage("nextWolf");
-            Instantiate(Resources.Load("blood"), hit.collider.gameObject.transform.position, Quaternion.identity);
+            Instantiate(Resources.Load("blood"), hit.collider.transform.position, Quaternion.identity);
 
         }
 		// Plays even without Status.
