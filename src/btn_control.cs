@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class btn_control : MonoBehaviour {
 	
-	private GameObject gHand;
+	private GameObject player;
 	private string btn_type;
 	public Texture2D normalPlay ;
 	public Texture2D pressPlay;
@@ -21,7 +21,7 @@ public class btn_control : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		gHand = GameObject.Find ("Player");
+		player = GameObject.Find ("Player");
 	}
 
 	/// <summary>
@@ -83,7 +83,7 @@ public class btn_control : MonoBehaviour {
 			// Fire is ignored while any overlay is open.
 			if((GameObject.Find("level_up") || GameObject.Find("pause_menu") || GameObject.Find("game_over")) || GameObject.Find("map")){
 			}else{
-				gHand.SendMessage("Shoot");
+				player.SendMessage("Shoot");
 			}
 		}
 		
@@ -193,15 +193,15 @@ public class btn_control : MonoBehaviour {
 		if(btn_type == "zoom"){
 			if(GameObject.Find("level_up") || GameObject.Find("game_over") || GameObject.Find("map") || GameObject.Find("pause_menu")){
 			}else{
-				gHand.SendMessage("Zoom");
+				player.SendMessage("Zoom");
 				// i holds the zoom state: 0 is out and 1 is in. Each press flips it and picks the
 				// matching adjustment and clip.
 				if(i == 0){
-					gHand.SendMessage("ZoomAdjust",1);
+					player.SendMessage("ZoomAdjust",1);
 					i = 1;
 					AudioSource.PlayClipAtPoint(zoom, GameObject.Find("FPSCamera").transform.position);
 				}else{
-					gHand.SendMessage("ZoomAdjust",-1);
+					player.SendMessage("ZoomAdjust",-1);
 					i = 0;
 					AudioSource.PlayClipAtPoint(zoomDelta, GameObject.Find("FPSCamera").transform.position);
 				}
