@@ -93,18 +93,18 @@ public class wolf_controller : MonoBehaviour {
 		gameObject.animation["idleLookAround"].speed = 1f;
 		accel = 0f;
 	}
-	void OnCollisionEnter(Collision point) {
+	void OnCollisionEnter(Collision other) {
 		// Catching the prey ends the round: stats receives 2, the loss path.
-		if(point.gameObject.tag == "pointer"){
+		if(other.gameObject.tag == "pointer"){
 			gameObject.animation.CrossFade("standBite");
 			gameObject.animation["standBite"].wrapMode = WrapMode.Once;
-			Instantiate(Resources.Load("blood"), new Vector3 (point.transform.position.x,point.transform.position.y+0.5f,point.transform.position.z),Quaternion.identity);
+			Instantiate(Resources.Load("blood"), new Vector3 (other.transform.position.x,other.transform.position.y+0.5f,other.transform.position.z),Quaternion.identity);
 			
 			
 			gameObject.animation["standBite"].speed = 1f;
-			point.gameObject.animation.Play ("getHit");
-			point.gameObject.animation["getHit"].wrapMode = WrapMode.Once;
-			point.gameObject.animation.CrossFade ("death",0.5f,PlayMode.StopAll);
+			other.gameObject.animation.Play ("getHit");
+			other.gameObject.animation["getHit"].wrapMode = WrapMode.Once;
+			other.gameObject.animation.CrossFade ("death",0.5f,PlayMode.StopAll);
 			waypoints[0].gameObject.SendMessage ("reset");
 			waypoints[0].gameObject.collider.enabled = false;
 			GameObject.Find ("stats").SendMessage ("CheckGameStatus",2);
